@@ -160,6 +160,21 @@ namespace SOSRemote_Admin.Testes
             }
         }
 
+        [Fact]
+        public void HoverSegueORatoESaiComEle()
+        {
+            File.WriteAllLines(Ficheiro, new[] { "Ana|26.1.2.3", "Bruno|26.4.5.6" });
+            using (var f = new FormHistorico())
+            {
+                f.Show();
+                var lista = Campo<ListBox>(f, "listBox1");
+                Chamar(lista, "OnMouseMove", new MouseEventArgs(MouseButtons.None, 0, 20, 50, 0));
+                Assert.Equal(1, Campo<int>(f, "estiloHover"));
+                Chamar(lista, "OnMouseLeave", EventArgs.Empty);
+                Assert.Equal(-1, Campo<int>(f, "estiloHover"));
+            }
+        }
+
         [Theory]
         [InlineData(0, true, 0, 0, 120, 212)]
         [InlineData(1, false, 1, 225, 238, 250)]
